@@ -57,6 +57,7 @@ namespace UnityEngine
 					Animation a = go.GetComponent<Animation>();
 					if (a != null) a.Advance(deltaTime);
 				}
+			GUI.drawn.Clear();
 			foreach (MonoBehaviour b in Behaviours(true))
 				if (b) Send(b, "OnGUI");
 			Input.EndFrame();
@@ -86,21 +87,31 @@ namespace UnityEngine
 		// An exception is logged, as the player does, and the frame goes on.
 		internal static object Send(MonoBehaviour target, string methodName, params object[] args)
 		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			MethodInfo method = Method(target.GetType(), methodName, args.Length);
+			if (method == null) return null;
+			try
+			{
+				return method.Invoke(target, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogError(e.InnerException);
+				return null;
+			}
+		}
+
+		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+
+		// The type's method of that name and number of parameters, looked up once.
+		static MethodInfo Method(Type type, string methodName, int parameters)
+		{
+			string key = type.FullName + "." + methodName + "/" + parameters;
+			MethodInfo found;
+			if (methods.TryGetValue(key, out found)) return found;
+			for (Type t = type; t != null && found == null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (m.Name != methodName || m.GetParameters().Length != args.Length) continue;
-					try
-					{
-						return m.Invoke(target, args);
-					}
-					catch (TargetInvocationException e)
-					{
-						Debug.LogError(e.InnerException);
-						return null;
-					}
-				}
-			return null;
+					if (m.Name == methodName && m.GetParameters().Length == parameters) found = m;
+			return methods[key] = found;
 		}
 	}
 

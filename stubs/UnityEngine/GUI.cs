@@ -61,7 +61,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		// What was drawn, one line a call, until the host clears it.
+		// What was drawn in the current frame, one line a call.
 		public static readonly List<string> drawn = new List<string>();
 
 		public static bool Button(Rect position, GUIContent content, GUIStyle style)
@@ -94,9 +94,13 @@ namespace UnityEngine
 
 	public enum KeyCode { Return, Escape }
 
+	public enum TouchPhase { Began, Moved, Ended }
+
+	// A touch that ends is still there, Ended, in the frame its finger lifts.
 	public struct Touch
 	{
 		public Vector2 position;
+		public TouchPhase phase;
 	}
 
 	public static class Input
@@ -117,7 +121,7 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return button == 0 && mouseButton; }
 		public static int touchCount { get { return touches.Length; } }
 
-		static bool pointerDown { get { return mouseButton || touches.Length > 0; } }
+		static bool pointerDown { get { return mouseButton || (touches.Length > 0 && touches[0].phase != TouchPhase.Ended); } }
 		internal static bool pointerReleased { get { return pointerWasDown && !pointerDown; } }
 
 		internal static void EndFrame()
