@@ -79,9 +79,7 @@ public static class Program
 
 	static bool Passive(iGUIElement e)
 	{
-		for (GameObject go = e.gameObject; go != null; go = go.parent)
-			if (go.GetComponent<iGUIElement>() != null && go.GetComponent<iGUIElement>().passive) return true;
-		return false;
+		return e.passive || (e.holder != null && Passive(e.holder));
 	}
 
 	// A finger down on the element for a frame, then up: ClickDown, then Click. A custom element sees the

@@ -100,12 +100,12 @@ namespace UnityEngine
 			}
 		}
 
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		// The type's method of that name and number of parameters, looked up once.
 		static MethodInfo Method(Type type, string methodName, int parameters)
 		{
-			string key = type.FullName + "." + methodName + "/" + parameters;
+			(Type, string, int) key = (type, methodName, parameters);
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && found == null; t = t.BaseType)

@@ -79,15 +79,16 @@ namespace iGUI
 				foreach (iGUIAction action in list) action.act(this);
 		}
 
-		// Host hook: the element and all that holds it are enabled and active.
+		// Host hooks: the element that holds this one, if any; and whether this one and all that holds it are
+		// enabled and active.
+		public iGUIElement holder
+		{
+			get { return gameObject.parent == null ? null : gameObject.parent.GetComponent<iGUIElement>(); }
+		}
+
 		public bool visible
 		{
-			get
-			{
-				GameObject parent = gameObject.parent;
-				iGUIElement holder = parent == null ? null : parent.GetComponent<iGUIElement>();
-				return gameObject.active && enabled && (holder == null || holder.visible);
-			}
+			get { return gameObject.active && enabled && (holder == null || holder.visible); }
 		}
 
 		internal virtual void Draw()
