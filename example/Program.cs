@@ -90,7 +90,7 @@ public static class Program
 		if (element == null) return;
 		bool custom = element is iGUICustomElement;
 		Input.mouseButton = true;
-		Input.mousePosition = new Vector3(element.rect.x + element.rect.width / 2, element.rect.y + element.rect.height / 2, 0);
+		Input.mousePosition = new Vector3(element.rect.x + element.rect.width / 2, Screen.height - element.rect.y - element.rect.height / 2, 0);
 		if (!custom) element.raiseEvent("ClickDown");
 		Engine.Frame(frameTime);
 		Input.mouseButton = false;

@@ -109,6 +109,7 @@ public class CardioView : View {
 		if (done)
 			return;
 		
+		bool wasPaused = paused;
 		paused = newPause;
 		if (!paused) {
 			// Only a clip that was actually playing at pause time is resumed, from the saved
@@ -124,7 +125,8 @@ public class CardioView : View {
 			if (audio.isPlaying) {
 				audioPauseSample = audio.timeSamples;
 				audio.Pause();
-			} else {
+			} else if (!wasPaused) {
+				// Pausing again keeps the clip saved by the first pause.
 				audioPauseSample = -1;
 			}
 			MusicController.instance.Pause();

@@ -41,7 +41,7 @@ public class MacAddress {
 		string uniqueID = Application.systemLanguage + 
 			"-" + Application.platform +
 			"-" + String.Format("{0:X}", Convert.ToInt32(timestamp)) +
-			"-" + String.Format("{0:X}", Convert.ToInt32(Time.time * 1000000)) +
+			"-" + String.Format("{0:X}", Convert.ToInt64(Time.time * 1000000)) +
 			"-" + String.Format("{0:X}", random.Next(1000000000));
 		Debug.Log("Generated Unique ID: " + uniqueID);
 		

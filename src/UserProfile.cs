@@ -75,6 +75,7 @@ public class UserProfile : Singleton<UserProfile>
 		{
 			Debug.Log("Creating default profile");
 			CreateDefaultProfile();
+			settingsChanged = true;
 		}
 		else
 		{			
@@ -151,8 +152,11 @@ public class UserProfile : Singleton<UserProfile>
 				yield return StartCoroutine( CreateNewUser() );
 			}
 			
-			Debug.Log("call Authenticate");
-			yield return StartCoroutine( Authenticate() );
+			if( isNewUser == false )
+			{
+				Debug.Log("call Authenticate");
+				yield return StartCoroutine( Authenticate() );
+			}
 			if( authenticated == true )
 			{
 				yield return StartCoroutine( RetrieveProfile() );

@@ -1070,7 +1070,7 @@ public class WorkoutView : View
 						case "vo":
 							if(Singleton<UserProfile>.instance.trainerVoice)
 							{
-								PlayVO(fc.audioClip, skipTime);
+								PlayVO(fc.audioClip, Mathf.Max(0.0f, skipTime - fc.frame / bodyAnimator[currentClip.animName].clip.frameRate));
 							}
 						break;
 						case "set_camera":

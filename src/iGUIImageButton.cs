@@ -58,10 +58,11 @@ public class iGUIImageButton : iGUICustomElement
     protected override void customDraw()
     {
         // Mouse input is checked before touch. For either, a press counts only if it begins inside
-        // `rect`. Only the touch path can set `touchMoved`.
+        // `rect`; screen positions count up from the bottom, GUI rects down from the top. Only the
+        // touch path can set `touchMoved`.
         if (Input.GetMouseButton(0))
         {
-            if (!pressed && rect.Contains(Input.mousePosition))
+            if (!pressed && rect.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
             {
                 pressed = true;
                 clickPos = Input.mousePosition;
@@ -71,7 +72,7 @@ public class iGUIImageButton : iGUICustomElement
         {
             if (!pressed)
             {
-                if (rect.Contains(Input.touches[0].position))
+                if (rect.Contains(new Vector2(Input.touches[0].position.x, Screen.height - Input.touches[0].position.y)))
                 {
                     pressed = true;
                     clickPos = Input.touches[0].position;

@@ -23,6 +23,10 @@ public class JobTests
 		Assert.Contains("Logged in", App.printed);
 		Assert.True(PlayerPrefs.HasKey("username"));
 		Assert.Contains("\"/users\"", File.ReadAllText(Path.Combine(App.data, "parse.json")));
+
+		App.Run("quit");
+		App.Start(App.data);
+		Assert.Contains("Loaded profile", App.printed);
 	}
 
 	[Fact]
@@ -96,6 +100,9 @@ public class JobTests
 		App.Run("type scrub 23");
 		Assert.Equal("chair_dips", App.playing);
 		Assert.Equal(23f, App.Find<iGUIProgressBar>("progress").value, 1);
+		App.Run("type scrub 7.6");
+		Assert.Equal("explain_5andhold", App.playing);
+		Assert.InRange(WorkoutView.instance.audio.time, 1.6f - 10 / 30f, 1.6f - 10 / 30f + 0.05f);
 	}
 
 	[Fact]
@@ -149,6 +156,8 @@ public class JobTests
 		Assert.Equal("05:01:0", App.Find<iGUILabel>("clock").label.text.Substring(0, 7));
 		Assert.Equal("01_Coach_Cardio_Faster Pace", CardioView.instance.audio.clip.name);
 		Assert.Equal(0.05f, MusicController.instance.audio.volume, 2);
+		App.Run("tap play", "tap back", "tap no");
+		Assert.True(CardioView.instance.audio.isPlaying);
 
 		App.Run("wait 1560");
 		Assert.Equal("07_Coach_Cardio_And thats it", CardioView.instance.audio.clip.name);
@@ -370,6 +379,8 @@ public class JobTests
 		Assert.StartsWith("English-LinuxPlayer-", id);
 		Assert.Equal(id, MacAddress.GetUniqueID());
 		Assert.Equal(id, PlayerPrefs.GetString("ID"));
+		App.Run("wait 2200");
+		Assert.Equal(id, MacAddress.GetUniqueID());
 	}
 
 	[Fact]
@@ -379,13 +390,23 @@ public class JobTests
 		App.Run("wait 10", "tap 4");
 		Assert.Contains(GUI.drawn, d => d.StartsWith("Box ") && d.EndsWith(" Nutrition"));
 		Assert.Contains(GUI.drawn, d => d.StartsWith("DrawTexture ") && d.EndsWith(" arrow"));
+		Drag(App.Find<iGUIElement>("back"));
+		Assert.Equal(State.Nutrition, App.state);
 		App.Run("tap back", "wait 0.1");
 		Assert.Contains(GUI.drawn, d => d.StartsWith("DrawTextureWithTexCoords ") && d.EndsWith("(0, 0, 5, 0.375)"));
 
 		App.Run("tap 1");
 		Assert.Contains(GUI.drawn, d => d.StartsWith("Toggle "));
-		iGUIElement day1 = App.Find<iGUIElement>("1");
-		Vector2 at = new Vector2(day1.rect.x + 10, day1.rect.y + 10);
+		Drag(App.Find<iGUIElement>("1"));
+		Assert.Equal(State.Days, App.state);
+		App.Run("tap 1");
+		Assert.Equal(State.Workout, App.state);
+	}
+
+	// A touch that begins on the element (screen positions count up from the bottom) and moves 100 px along it.
+	static void Drag(iGUIElement element)
+	{
+		Vector2 at = new Vector2(element.rect.x + 10, Screen.height - element.rect.y - 10);
 		Input.touches = new[] { new Touch { position = at } };
 		App.Run("wait 0.04");
 		Input.touches = new[] { new Touch { position = new Vector2(at.x + 100, at.y) } };
@@ -394,9 +415,6 @@ public class JobTests
 		App.Run("wait 0.04");
 		Input.touches = new Touch[0];
 		App.Run("wait 0.04");
-		Assert.Equal(State.Days, App.state);
-		App.Run("tap 1");
-		Assert.Equal(State.Workout, App.state);
 	}
 
 	[Fact]

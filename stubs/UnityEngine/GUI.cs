@@ -1,6 +1,7 @@
 // Stand-in for Unity's immediate-mode GUI and input: GUI (drawing calls are only recorded; a button is
 // pressed when the pointer is released inside it), GUIStyle, GUIContent, and Input, whose keys, mouse and
-// touches are set by the host for the coming frame.
+// touches are set by the host for the coming frame. Input positions count up from the screen's bottom, GUI
+// rects down from its top.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -128,8 +129,8 @@ namespace UnityEngine
 		{
 			keys.Clear();
 			pointerWasDown = pointerDown;
-			if (touches.Length > 0) pointerPosition = touches[0].position;
-			else if (mouseButton) pointerPosition = mousePosition;
+			if (touches.Length > 0) pointerPosition = new Vector2(touches[0].position.x, Screen.height - touches[0].position.y);
+			else if (mouseButton) pointerPosition = new Vector2(mousePosition.x, Screen.height - mousePosition.y);
 		}
 	}
 }
