@@ -41,26 +41,26 @@ public class AvoCarrot : View
 	{
 		// Clears any earlier offer before the request so a stale image is never shown.
 		Hide();
-		Hashtable hashtable = new Hashtable();
-		Hashtable hashtable2 = new Hashtable();
-		Hashtable hashtable3 = new Hashtable();
-		hashtable.Add("action","completed");
-		hashtable.Add("object", hashtable3);
-		hashtable.Add("userHash", Singleton<UserProfile>.instance.EncryptedUsername());
-		hashtable3.Add("name", "exercise_set");
-		hashtable3.Add("properties", hashtable2);
+		Hashtable story = new Hashtable();
+		Hashtable properties = new Hashtable();
+		Hashtable storyObject = new Hashtable();
+		story.Add("action","completed");
+		story.Add("object", storyObject);
+		story.Add("userHash", Singleton<UserProfile>.instance.EncryptedUsername());
+		storyObject.Add("name", "exercise_set");
+		storyObject.Add("properties", properties);
 		// The story body nests as action, object with name and properties, and userHash, with the
 		// current day inside properties.
-		hashtable2.Add("day", AppMain.instance.day);
+		properties.Add("day", AppMain.instance.day);
 		
-		string ourPostData = JsonSerializer.Encode(hashtable);
-		Debug.Log(ourPostData.ToString());
+		string ourPostData = JsonSerializer.Encode(story);
+		Debug.Log(ourPostData);
 		Hashtable headers = new Hashtable();
 		headers.Add("Content-Type", "application/json");
 		
 		// The key is masked before the URL is logged.
 		Debug.Log("url: "+postStoryURL.Replace(apiKey, "***"));
-		Debug.Log("data: "+ourPostData.ToString());
+		Debug.Log("data: "+ourPostData);
 		Debug.Log("headers: "+headers.ToString());
 		
 		Request request = new Request("POST", postStoryURL);
@@ -136,14 +136,14 @@ public class AvoCarrot : View
 	
 	IEnumerator PostClaim(string resourceUri, string achievementReason)
 	{
-		Hashtable d = new Hashtable();
-		d.Add("reward",resourceUri);
-		d.Add("email",Singleton<UserProfile>.instance.email);
-		d.Add("userHash",Singleton<UserProfile>.instance.EncryptedUsername());
-		d.Add("achievementReason",achievementReason);
+		Hashtable claim = new Hashtable();
+		claim.Add("reward",resourceUri);
+		claim.Add("email",Singleton<UserProfile>.instance.email);
+		claim.Add("userHash",Singleton<UserProfile>.instance.EncryptedUsername());
+		claim.Add("achievementReason",achievementReason);
 		
 		
-		string ourPostData = JsonSerializer.Encode(d);
+		string ourPostData = JsonSerializer.Encode(claim);
 		Debug.Log(ourPostData);
 		Hashtable headers = new Hashtable();
 		headers.Add("Content-Type", "application/json");
@@ -151,17 +151,17 @@ public class AvoCarrot : View
 		// ASCII encoding turns non-ASCII characters in the e-mail or any other value into '?'.
 		byte[] pData = System.Text.Encoding.ASCII.GetBytes(ourPostData.ToCharArray());
 		
-		WWW www2 = new WWW(postClaimURL,pData,headers);
-		yield return www2;
+		WWW www = new WWW(postClaimURL,pData,headers);
+		yield return www;
 
 		// check for errors
-		if (www2.error != null)
+		if (www.error != null)
 		{
-		    Debug.Log("post claim request error: "+ www2.error);
+		    Debug.Log("post claim request error: "+ www.error);
 		}
 		else
 		{
-		    Debug.Log("recieved: "+www2.text);
+		    Debug.Log("recieved: "+www.text);
 		}
 	}
 	
