@@ -16,8 +16,7 @@ public class CardioVO
         get
         {
             // Loaded from Resources on every access; null when no clip matches filename.
-            AudioClip c = Resources.Load(filename) as AudioClip;
-            return c;
+            return Resources.Load(filename) as AudioClip;
         }
     }
 

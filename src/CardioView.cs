@@ -163,7 +163,7 @@ public class CardioView : View {
 		}
 		
 		float endTime = (int)time + (waitTime * 60);
-		while ((int)waitTime < endTime) {
+		while (waitTime < endTime) {
 			yield return null;
 		}
 	}
@@ -254,7 +254,7 @@ public class CardioView : View {
 		time = newTime;
 
 		int seconds = (int)time;
-		int minutes = (int)(seconds / 60);
+		int minutes = seconds / 60;
 		seconds = seconds % 60;
 		int frames = (int)(time*100) % 100;
 		
