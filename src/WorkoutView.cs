@@ -137,7 +137,7 @@ public class WorkoutView : View
 		SetDebugMode(AppMain.showDebugInfo);
 
 #if !UNITY_EDITOR
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 #endif
 		panel.setEnabled(true);
 
@@ -191,7 +191,7 @@ public class WorkoutView : View
 		iTweeniGUI.Stop(controlsPanel.gameObject);
 
 	#if !UNITY_EDITOR
-		Screen.sleepTimeout = -2;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 	#endif
 
 		panel.setEnabled(false);
@@ -403,7 +403,7 @@ public class WorkoutView : View
 
 	public void ModifyExercise(int which)
 	{
-		doModify = (ModifyType)(5 + which - 1);
+		doModify = ModifyType.exit_choice1 + which - 1;
 		ShowModify(ModifyState.selected);
 
 		NextTitle(true);

@@ -1,6 +1,6 @@
 // Stand-in for the Unity player: the loaded scene, its frame loop and messages (Awake, Start, Update,
-// OnGUI, OnApplicationPause/Quit), engine time, Application, Screen and Debug. Engine itself is the host's
-// hook: the host builds GameObjects, calls Load, then Frame for each frame.
+// OnGUI, OnApplicationPause/Quit), engine time, Application, Screen, SleepTimeout and Debug. Engine itself
+// is the host's hook: the host builds GameObjects, calls Load, then Frame for each frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -163,5 +163,11 @@ namespace UnityEngine
 		public static int height = 800;
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 		public static int sleepTimeout { get; set; }
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
 	}
 }
