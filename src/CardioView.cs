@@ -139,7 +139,7 @@ public class CardioView : View {
 		playingVO = true;
 		// The previous fade is stopped before ducking, so two tweens never fight over the volume.
 		iTween.Stop(MusicController.instance.gameObject);
-		MusicController.instance.gameObject.AudioTo(voMusicVolume, 1f, maxMusicVolume);
+		MusicController.instance.gameObject.AudioTo(voMusicVolume, 1f, 0.2f);
 	}
 	
 	IEnumerator WaitForButtonPress() {
